@@ -1,0 +1,43 @@
+namespace AutoMate.Plugins.ActiveDirectory.Binders.ActiveDirectory
+{
+    public class GetObjectDatasetBinder : CredentialBinder
+    {
+        private string _LDAPPath;
+        private string _Dataset;
+        public string LDAPPath
+        {
+            get => _LDAPPath;
+            set
+            {
+                _LDAPPath = value;
+                RaisePropertyChanged(nameof(LDAPPath));
+            }
+        }        
+
+        public string Dataset
+        {
+            get => _Dataset;
+            set
+            {
+                _Dataset = value;
+                RaisePropertyChanged(nameof(Dataset));
+            }
+        }
+        public string RLDAPPath => GenericBinder.GetString("LDAPPATH", LDAPPath);
+        public string RDataset => GenericBinder.GetString("RESULTDATASET", Dataset);
+
+        public override void Load(AmlParam p, IContext context)
+        {
+            base.Load(p, context);
+            LDAPPath = p.GetString("LDAPPATH");
+            Dataset = p.GetString("RESULTDATASET");
+        }
+
+        public override void Save(AmlParam p, IContext context)
+        {
+            base.Save(p, context);
+            p.Set("LDAPPATH", LDAPPath);
+            p.Set("RESULTDATASET", Dataset);
+        }
+    }
+}
