@@ -4,7 +4,6 @@ using AutoMate.Plugins.ActiveDirectory.Actions;
 using AutoMate.Plugins.ActiveDirectory.Binders.ActiveDirectory;
 using AutoMate.Resources.Plugins.ActiveDirectory;
 using System.DirectoryServices;
-using ActiveDs;
 using System.DirectoryServices.ActiveDirectory;
 using System.Security.Principal;
 

@@ -71,6 +71,26 @@ namespace AutoMate.Plugins.ActiveDirectory.Actions
         Delete
     }
 
+    public enum UserAction
+    {
+        [EnumMarkup(Parameter = "enable", ResourceClass = typeof(R))]
+        Enable,
+        [EnumMarkup(Parameter = "rename", ResourceClass = typeof(R))]
+        Rename,
+        [EnumMarkup(Parameter = "resetpassword", ResourceClass = typeof(R))]
+        ResetPassword
+    }
+
+    public enum QueryType
+    {
+        [EnumMarkup(Parameter = "simplefilter", ResourceClass = typeof(R))]
+        SimpleFilter,
+        [EnumMarkup(Parameter = "customfilter", ResourceClass = typeof(R))]
+        CustomFilter,
+        [EnumMarkup(Parameter = "adoquery", ResourceClass = typeof(R))]
+        ADOQuery
+    }
+
     /// <summary>
     /// AD Errors enums
     /// NOTE: DON'T CHANGE THE ORDER OF ERROR NUMBERS. 
