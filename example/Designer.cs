@@ -6,7 +6,6 @@ using System.Text;
 using AutoMate.Core.ActivityFramework;
 using AutoMate.Core.ActivityFramework.Attributes;
 using AutoMate.Core.Interfaces;
-using AutoMate.Plugins.ActiveDirectory;
 
 namespace AutoMate.Plugins.ActiveDirectory.Example;
 
@@ -58,11 +57,12 @@ public static class Designer
     static Type Find(AmlParam step)
     {
         var name = step.Element.Name.LocalName;
-        var action = Action.GetCustomAttribute<ActionAttribute>();
+        var actionType = Action;
+        var action = actionType.GetCustomAttribute<ActionAttribute>();
         var activities = Plugin.GetTypes().Where(type => type.IsDefined(typeof(ActivityAttribute)));
         if (name.Equals(action.Tag, StringComparison.OrdinalIgnoreCase))
             return step.Has("ACTIVITY")
-                ? activities.FirstOrDefault(type => type.GetCustomAttribute<ActivityAttribute>() is { } a && a.BelongsTo == Action && a.Id == step.GetString("ACTIVITY"))
+                ? activities.FirstOrDefault(type => type.GetCustomAttribute<ActivityAttribute>() is { } a && a.BelongsTo == actionType && a.Id == step.GetString("ACTIVITY"))
                 : action.DefaultActivity;
         return activities.FirstOrDefault(type =>
             name.Equals(type.GetCustomAttribute<LegacyActivityAttribute>()?.ActionTag, StringComparison.OrdinalIgnoreCase)
