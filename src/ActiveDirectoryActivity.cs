@@ -26,12 +26,12 @@ namespace AutoMate.Plugins.ActiveDirectory.Activities.ActiveDirectory
             var objLdapPath = binder.LDAPPath;
             var propertyName = binder.PropertyName;
             var propertyValue = binder.PropertyValue;
-            details.AppendFormat(string.Format(R.ActivitySDActiveDirectorySetObjectProperty, objLdapPath,
+            details.Append(string.Format(R.ActivitySDActiveDirectorySetObjectProperty, objLdapPath,
                                                 propertyName, propertyValue));
             var authType = binder.AuthType;
             var adUserName = binder.UserName;
             if (!string.IsNullOrEmpty(adUserName))
-                details.AppendFormat(string.Format(R.ActivitySDActiveDirectoryCredentials, adUserName,
+                details.Append(string.Format(R.ActivitySDActiveDirectoryCredentials, adUserName,
                                                     authType));
         }
     }
@@ -51,11 +51,11 @@ namespace AutoMate.Plugins.ActiveDirectory.Activities.ActiveDirectory
             var details = args.Builder;
             var binder = args.Binder as ListObjectPathBinder;
             var dataset = binder.Dataset;
-            details.AppendFormat(string.Format(R.ActivitySDActiveDirectoryListObjectPath, dataset));
+            details.Append(string.Format(R.ActivitySDActiveDirectoryListObjectPath, dataset));
             var authType = binder.AuthType;
             var adUserName = binder.UserName;
             if (!string.IsNullOrEmpty(adUserName))
-                details.AppendFormat(string.Format(R.ActivitySDActiveDirectoryCredentials, adUserName,
+                details.Append(string.Format(R.ActivitySDActiveDirectoryCredentials, adUserName,
                                         authType));
         }
     }
@@ -79,12 +79,12 @@ namespace AutoMate.Plugins.ActiveDirectory.Activities.ActiveDirectory
             var adObject = binder.Name;
             var resVarName = binder.ResultVariable;
             var objectType = binder.ObjectTypeMode;
-            details.AppendFormat(string.Format(R.ActivitySDActiveDirectoryGetObjectPath, adObject, objectType,
+            details.Append(string.Format(R.ActivitySDActiveDirectoryGetObjectPath, adObject, objectType,
                                                 resVarName));
             var authType = binder.AuthType;
             var adUserName = binder.UserName;
             if (!string.IsNullOrEmpty(adUserName))
-                details.AppendFormat(string.Format(R.ActivitySDActiveDirectoryCredentials, adUserName,
+                details.Append(string.Format(R.ActivitySDActiveDirectoryCredentials, adUserName,
                                                     authType));
         }
     }
@@ -105,12 +105,12 @@ namespace AutoMate.Plugins.ActiveDirectory.Activities.ActiveDirectory
             var binder = args.Binder as GetObjectDatasetBinder;
             var objLdapPath = binder.LDAPPath;
             var resDataset = binder.Dataset;
-            details.AppendFormat(string.Format(R.ActivitySDActiveDirectoryGetObjectDataset, resDataset,
+            details.Append(string.Format(R.ActivitySDActiveDirectoryGetObjectDataset, resDataset,
                                                 objLdapPath));
             var authType = binder.AuthType;
             var adUserName = binder.UserName;
             if (!string.IsNullOrEmpty(adUserName))
-                details.AppendFormat(string.Format(R.ActivitySDActiveDirectoryCredentials, adUserName,
+                details.Append(string.Format(R.ActivitySDActiveDirectoryCredentials, adUserName,
                                                     authType));
         }
     }
@@ -131,12 +131,12 @@ namespace AutoMate.Plugins.ActiveDirectory.Activities.ActiveDirectory
             var binder = args.Binder as GetGroupMemberBinder;
             var objLdapPath = binder.LDAPPath;
             var resDataset = binder.Dataset;
-            details.AppendFormat(string.Format(R.ActivitySDActiveDirectoryGetGroupMembers, objLdapPath,
+            details.Append(string.Format(R.ActivitySDActiveDirectoryGetGroupMembers, objLdapPath,
                                                 resDataset));
             var authType = binder.AuthType;
             var adUserName = binder.UserName;
             if (!string.IsNullOrEmpty(adUserName))
-                details.AppendFormat(string.Format(R.ActivitySDActiveDirectoryCredentials, adUserName,
+                details.Append(string.Format(R.ActivitySDActiveDirectoryCredentials, adUserName,
                                                     authType));
         }
     }

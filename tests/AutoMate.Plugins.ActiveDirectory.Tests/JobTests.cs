@@ -143,9 +143,9 @@ public class JobTests
         "Get property 'mail' of object 'LDAP://CN=jdoe,DC=ex' into variable 'mail'",
         "<AMACTIVEDIRECTORY ACTIVITY=\"get_object_property\" LDAPPATH=\"LDAP://CN=jdoe,DC=ex\" PROPERTYNAME=\"mail\" RESULTVARIABLE=\"mail\" />")]
     [InlineData("Set object property",
-        "<AMSETADPROPERTY LDAPPATH=\"LDAP://CN=jdoe,DC=ex\" ADOBJECT=\"contacts\" PROPERTYNAME=\"title\" PROPERTYVALUE=\"Boss\" />",
-        "Set property 'title' of object 'LDAP://CN=jdoe,DC=ex' to 'Boss'",
-        "<AMACTIVEDIRECTORY ACTIVITY=\"set_object_property\" LDAPPATH=\"LDAP://CN=jdoe,DC=ex\" ADOBJECT=\"contacts\" PROPERTYNAME=\"title\" PROPERTYVALUE=\"Boss\" />")]
+        "<AMSETADPROPERTY LDAPPATH=\"LDAP://CN=jdoe,DC=ex\" ADOBJECT=\"contacts\" PROPERTYNAME=\"title\" PROPERTYVALUE=\"{Boss}\" />",
+        "Set property 'title' of object 'LDAP://CN=jdoe,DC=ex' to '{Boss}'",
+        "<AMACTIVEDIRECTORY ACTIVITY=\"set_object_property\" LDAPPATH=\"LDAP://CN=jdoe,DC=ex\" ADOBJECT=\"contacts\" PROPERTYNAME=\"title\" PROPERTYVALUE=\"{Boss}\" />")]
     [InlineData("AD object exists",
         "<ADOBJECTEXIST LDAPPATH=\"LDAP://DC=ex\" ADOBJECT=\"group\" OBJECTNAME=\"Sales\" />",
         "Check whether Group 'Sales' exists",

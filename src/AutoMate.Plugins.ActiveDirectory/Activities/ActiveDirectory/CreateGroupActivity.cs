@@ -18,13 +18,13 @@ public class CreateGroupActivity : ActivityInfo
         var info = (Binders.ActiveDirectory.CreateGroupBinder)args.Binder;
 
         var name = info.Name;
-        sb.AppendFormat(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCreateGroup, name));
+        sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCreateGroup, name));
 
         var authType = info.AuthType; 
         var userName = info.UserName;
         if (!string.IsNullOrEmpty(userName))
         {
-            sb.AppendFormat(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
+            sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
         }
 
         

@@ -19,13 +19,13 @@ public class CreateObjectActivity : ActivityInfo
 
         var name = info.Name;
         var type = info.ObjectSlimType;
-        sb.AppendFormat(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCreateObject, name, type));
+        sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCreateObject, name, type));
 
         var authType = info.AuthType;
         var userName = info.UserName;
         if(!string.IsNullOrEmpty(userName))
         {
-            sb.AppendFormat(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
+            sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
         }
     }
 }

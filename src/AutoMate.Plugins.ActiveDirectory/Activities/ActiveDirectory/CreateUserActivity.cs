@@ -18,13 +18,13 @@ public class CreateUserActivity : ActivityInfo
         var info = (Binders.ActiveDirectory.CreateUserBinder)args.Binder;
 
         var logon = info.UserLogon;
-        sb.AppendFormat(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCreateUser, logon));
+        sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCreateUser, logon));
 
         var authType = info.AuthType;
         var userName = info.UserName;
         if (!string.IsNullOrEmpty(userName))
         {
-            sb.AppendFormat(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
+            sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
         }
     }
 }

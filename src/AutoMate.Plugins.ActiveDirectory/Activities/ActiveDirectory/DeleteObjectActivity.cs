@@ -18,13 +18,13 @@ public class DeleteObjectActivity : ActivityInfo
         var info = (Binders.ActiveDirectory.DeleteObjectBinder)args.Binder;
 
         var ldap = info.LDAPPath;
-        sb.AppendFormat(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryDeleteObject, ldap));
+        sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryDeleteObject, ldap));
 
         var authType = info.AuthType;
         var userName = info.UserName;
         if(!string.IsNullOrEmpty(userName))
         {
-            sb.AppendFormat( string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
+            sb.Append( string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
         }
     }
 }

@@ -20,13 +20,13 @@ public class GetObjectPropertyActivity : ActivityInfo
         var ldap = info.LDAPPath;
         var ad_name = info.Name;
         var var = info.ResultVariable;
-        sb.AppendFormat(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryGetObjectProperty, ldap, ad_name, var));
+        sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryGetObjectProperty, ldap, ad_name, var));
 
         var authType = info.AuthType;
         var userName = info.UserName;
         if(!string.IsNullOrEmpty(userName))
         {
-            sb.AppendFormat( string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
+            sb.Append( string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
         }
     }
 }

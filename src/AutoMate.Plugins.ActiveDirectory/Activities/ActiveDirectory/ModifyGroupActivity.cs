@@ -19,13 +19,13 @@ public class ModifyGroupActivity : ActivityInfo
 
         var ldap = info.LDAPPath;
         var action = info.GroupAction;
-        sb.AppendFormat(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryModifyGroup, action,ldap));
+        sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryModifyGroup, action,ldap));
 
         var authType = info.AuthType;
         var userName = info.UserName;
         if(!string.IsNullOrEmpty(userName))
         {
-            sb.AppendFormat( string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
+            sb.Append( string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
         }
     }
 }

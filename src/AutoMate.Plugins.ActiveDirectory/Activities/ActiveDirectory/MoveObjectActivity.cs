@@ -19,13 +19,13 @@ public class MoveObjectActivity : ActivityInfo
 
         var ldap = info.LDAPPath;
         var new_ldap = info.NewLDAPPath;
-        sb.AppendFormat(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryMoveObject, ldap, new_ldap));
+        sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryMoveObject, ldap, new_ldap));
 
         var authType = info.AuthType;
         var userName = info.UserName;
         if(!string.IsNullOrEmpty(userName))
         {
-            sb.AppendFormat( string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
+            sb.Append( string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryCredentials, userName, authType));
         }
     }
 }
