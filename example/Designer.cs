@@ -15,7 +15,7 @@ public static class Designer
 {
     public static readonly Assembly Plugin = typeof(ActiveDirectoryPlugin).Assembly;
 
-    public static Type Action => Plugin.GetTypes().Single(type => type.IsDefined(typeof(ActionAttribute)));
+    public static readonly Type Action = Plugin.GetTypes().Single(type => type.IsDefined(typeof(ActionAttribute)));
 
     /// <summary>The action's activities in GetActivityOrder's order, then the stand-alone ones.</summary>
     public static IEnumerable<Type> Activities => NewAction().ActivityOrder.Concat(Plugin.GetTypes()
@@ -57,12 +57,11 @@ public static class Designer
     static Type Find(AmlParam step)
     {
         var name = step.Element.Name.LocalName;
-        var actionType = Action;
-        var action = actionType.GetCustomAttribute<ActionAttribute>();
+        var action = Action.GetCustomAttribute<ActionAttribute>();
         var activities = Plugin.GetTypes().Where(type => type.IsDefined(typeof(ActivityAttribute)));
         if (name.Equals(action.Tag, StringComparison.OrdinalIgnoreCase))
             return step.Has("ACTIVITY")
-                ? activities.FirstOrDefault(type => type.GetCustomAttribute<ActivityAttribute>() is { } a && a.BelongsTo == actionType && a.Id == step.GetString("ACTIVITY"))
+                ? activities.FirstOrDefault(type => type.GetCustomAttribute<ActivityAttribute>() is { } a && a.BelongsTo == Action && a.Id == step.GetString("ACTIVITY"))
                 : action.DefaultActivity;
         return activities.FirstOrDefault(type =>
             name.Equals(type.GetCustomAttribute<LegacyActivityAttribute>()?.ActionTag, StringComparison.OrdinalIgnoreCase)
