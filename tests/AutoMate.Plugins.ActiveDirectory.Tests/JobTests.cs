@@ -74,13 +74,13 @@ public class JobTests
     {
         var (description, saved) = Designer.Take("<AMACTIVEDIRECTORY LDAPPATH=\"LDAP://OU=Staff,DC=ex\" FIRSTNAME=\"Jane\" LASTNAME=\"Doe\" " +
             "FULLNAME=\"Jane Doe\" USER=\"jdoe@ex\" PREWINDOWLOGONUSERNAME=\"jdoe\" NEWPASSWORD=\"Welcome1!\" EMAIL=\"jdoe@ex\" " +
-            "PASSWORDNEVEREXPIRES=\"YES\" DISABLEACCOUNT=\"no\" TEMPLATEPATH=\"LDAP://CN=T,DC=ex\" COPYTEMPLATESECURITYPERMISSION=\"yes\" />");
+            "PASSWORDNEVEREXPIRES=\"YES\" DISABLEACCOUNT=\"no\" TEMPLATEPATH=\"LDAP://CN=T,DC=ex\" COPYTEMPLATESECURITYPERMISSION=\"yes\" COPYPERMISSIONONTEMPLATE=\"yes\" />");
 
         Assert.Equal("Create user 'jdoe@ex'", description);
         var password = Password(saved, "NEWPASSWORD");
         Assert.Equal("<AMACTIVEDIRECTORY ACTIVITY=\"create_user\" LDAPPATH=\"LDAP://OU=Staff,DC=ex\" FIRSTNAME=\"Jane\" LASTNAME=\"Doe\" " +
             $"FULLNAME=\"Jane Doe\" USER=\"jdoe@ex\" PREWINDOWLOGONUSERNAME=\"jdoe\" NEWPASSWORD=\"{password}\" EMAIL=\"jdoe@ex\" " +
-            "PASSWORDNEVEREXPIRES=\"yes\" TEMPLATEPATH=\"LDAP://CN=T,DC=ex\" COPYTEMPLATESECURITYPERMISSION=\"yes\" />", saved);
+            "PASSWORDNEVEREXPIRES=\"yes\" TEMPLATEPATH=\"LDAP://CN=T,DC=ex\" COPYTEMPLATESECURITYPERMISSION=\"yes\" COPYPERMISSIONONTEMPLATE=\"yes\" />", saved);
         Assert.DoesNotContain("Welcome1!", saved);
         Assert.Equal("Welcome1!", Load<CreateUserBinder>(saved).Password);
     }

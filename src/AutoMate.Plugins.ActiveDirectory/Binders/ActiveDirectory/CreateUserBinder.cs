@@ -83,6 +83,7 @@ public class CreateUserBinder : CredentialBinder
 
         IsCopyTemplateOU = p.GetBoolean("COPYTEMPLATEOU");
         IsCopyTemplateSecPerm = p.GetBoolean("COPYTEMPLATESECURITYPERMISSION");
+        IsCopyPermOnTemplate = p.GetBoolean("COPYPERMISSIONONTEMPLATE");
     }
     public override void Save(AmlParam p, IContext context)
     {
@@ -129,5 +130,8 @@ public class CreateUserBinder : CredentialBinder
 
         if (IsCopyTemplateSecPerm)
             p.Set("COPYTEMPLATESECURITYPERMISSION", "yes");
+
+        if (IsCopyPermOnTemplate)
+            p.Set("COPYPERMISSIONONTEMPLATE", "yes");
     }
 }
