@@ -125,7 +125,7 @@ namespace AutoMate.Plugins.ActiveDirectory.Binders.ActiveDirectory
             if (p.Has("TIMEOUT"))
                 Timeout = p.GetString("TIMEOUT");
             else
-                Timeout = "120";
+                Timeout = Parameters.Default_SearchTimeout;
             Dataset = p.GetString("RESULTDATASET");
 
 
@@ -155,7 +155,7 @@ namespace AutoMate.Plugins.ActiveDirectory.Binders.ActiveDirectory
             {
                 p.Set("QUERY", Query);                
             }
-            if (!Timeout.Equals("120"))
+            if (!Timeout.Equals(Parameters.Default_SearchTimeout))
             {
                 p.Set("TIMEOUT", Timeout);
             }
