@@ -75,7 +75,6 @@ namespace AutoMate.Plugins.ActiveDirectory.Activities.ActiveDirectory
         {
             var details = args.Builder;
             var binder = args.Binder as GetObjectPathBinder;
-            var objLdapPath = binder.LDAPPath;
             var adObject = binder.Name;
             var resVarName = binder.ResultVariable;
             var objectType = binder.ObjectTypeMode;

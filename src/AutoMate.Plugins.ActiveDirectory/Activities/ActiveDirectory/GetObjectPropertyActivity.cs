@@ -19,8 +19,8 @@ public class GetObjectPropertyActivity : ActivityInfo
 
         var ldap = info.LDAPPath;
         var ad_name = info.Name;
-        var var = info.ResultVariable;
-        sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryGetObjectProperty, ldap, ad_name, var));
+        var resVarName = info.ResultVariable;
+        sb.Append(string.Format(Resources.Plugins.ActiveDirectory.R.ActivitySDActiveDirectoryGetObjectProperty, ldap, ad_name, resVarName));
 
         var authType = info.AuthType;
         var userName = info.UserName;

@@ -16,7 +16,6 @@ public class ObjectExistActivity : ActivityInfo
         var sb = args.Builder;
         var info = (Binders.ActiveDirectory.ObjectExistBinder)args.Binder;
 
-        var ldap = info.LDAPPath;
         var name = info.Name;
         var type = info.ObjectType;
         
