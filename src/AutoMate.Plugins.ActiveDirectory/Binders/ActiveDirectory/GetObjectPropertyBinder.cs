@@ -9,8 +9,8 @@ namespace AutoMate.Plugins.ActiveDirectory.Binders.ActiveDirectory
         private string _Name;
         private string _ResultVariable;
         public string LDAPPath
-    {
-        get => _LDAPPath;
+        {
+            get => _LDAPPath;
             set
             {
                 _LDAPPath = value;
@@ -18,9 +18,9 @@ namespace AutoMate.Plugins.ActiveDirectory.Binders.ActiveDirectory
             }
         }
 
-    public ObjectPropertyType ObjectTypeMode
-    {
-        get => _ObjectTypeMode;
+        public ObjectPropertyType ObjectTypeMode
+        {
+            get => _ObjectTypeMode;
             set
             {
                 _ObjectTypeMode = value;
@@ -28,9 +28,9 @@ namespace AutoMate.Plugins.ActiveDirectory.Binders.ActiveDirectory
             }
         }
 
-    public string Name
-    {
-        get => _Name;
+        public string Name
+        {
+            get => _Name;
             set
             {
                 _Name = value;
@@ -38,9 +38,9 @@ namespace AutoMate.Plugins.ActiveDirectory.Binders.ActiveDirectory
             }
         }
 
-    public string ResultVariable
-    {
-        get => _ResultVariable;
+        public string ResultVariable
+        {
+            get => _ResultVariable;
             set
             {
                 _ResultVariable = value;
@@ -51,22 +51,23 @@ namespace AutoMate.Plugins.ActiveDirectory.Binders.ActiveDirectory
         public string RName => GenericBinder.GetString("PROPERTYNAME", Name);
         public string RResultVariable => GenericBinder.GetString("RESULTVARIABLE", ResultVariable);
 
-    public override void Load(AmlParam p, IContext context)
-    {
-        base.Load(p, context);
-        LDAPPath = p.GetString("LDAPPATH");
-        ObjectTypeMode = p.GetEnum("ADOBJECT", ObjectPropertyType.BuiltIn);
-        Name = p.GetString("PROPERTYNAME");
-        ResultVariable = p.GetString("RESULTVARIABLE");
+        public override void Load(AmlParam p, IContext context)
+        {
+            base.Load(p, context);
+            LDAPPath = p.GetString("LDAPPATH");
+            ObjectTypeMode = p.GetEnum("ADOBJECT", ObjectPropertyType.BuiltIn);
+            Name = p.GetString("PROPERTYNAME");
+            ResultVariable = p.GetString("RESULTVARIABLE");
 
-    }
+        }
 
-    public override void Save(AmlParam p, IContext context)
-    {
-        base.Save(p, context);
-        p.Set("LDAPPATH", LDAPPath);
-        p.Set("PROPERTYNAME", Name);
-        if (ObjectTypeMode != ObjectPropertyType.BuiltIn)p.Set("ADOBJECT", ObjectTypeMode);
+        public override void Save(AmlParam p, IContext context)
+        {
+            base.Save(p, context);
+            p.Set("LDAPPATH", LDAPPath);
+            p.Set("PROPERTYNAME", Name);
+            if (ObjectTypeMode != ObjectPropertyType.BuiltIn)
+                p.Set("ADOBJECT", ObjectTypeMode);
             p.Set("RESULTVARIABLE", ResultVariable);
         }
     }
